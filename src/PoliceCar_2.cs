@@ -98,6 +98,7 @@ public class PoliceCar_2 : MonoBehaviour {
 		//Sound Management
 		GameObject ss = GameObject.Find("SOUND");
 		SoundManager su = ss.GetComponent<SoundManager>();
+		SM = su;
 		su.PoliceRadioPlay();
 		
 		GameObject ss1 = GameObject.Find("SOUND");
@@ -176,6 +177,9 @@ public class PoliceCar_2 : MonoBehaviour {
 	/// </summary>
 	void Update () {
 
+		// Speed in km/h from the car's own body, handed on to the engine sound.
+		speed = rb.velocity.magnitude * 3.6f;
+		SM.CurentSpeed = speed;
 		if (timeScale == true) {
 			// Health runs 0 to 100, and the scrollbar size expects 0 to 1.
 			HealthBar.size = Health / 100;
