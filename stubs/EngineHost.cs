@@ -11,7 +11,7 @@ namespace UnityEngine
 	public static class EngineHost
 	{
 		/// <summary>Real seconds in a frame, and scaled seconds in a fixed step.</summary>
-		public const double Step = 0.02;
+		internal const double Step = 0.02;
 		const double Slack = 1e-6;
 
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();

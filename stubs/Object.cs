@@ -83,7 +83,6 @@ namespace UnityEngine
 			return component;
 		}
 
-		public bool activeSelf => self;
 		public bool active => activeInHierarchy;
 		public bool activeInHierarchy => !destroyed && self && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
