@@ -160,12 +160,24 @@ namespace UnityEngine
 		internal bool stopped;
 	}
 
-	/// <summary>World position and rotation; the parent only joins objects for activity and search.</summary>
+	/// <summary>Keeps its place relative to its parent; position and rotation are world values.</summary>
 	public class Transform : Component
 	{
-		public Vector3 position;
-		public Quaternion rotation = Quaternion.identity;
+		Vector3 localPosition;
+		Quaternion localRotation = Quaternion.identity;
 		Transform parentTransform;
+
+		public Vector3 position
+		{
+			get => parentTransform ? parentTransform.position + parentTransform.rotation * localPosition : localPosition;
+			set => localPosition = parentTransform ? Quaternion.Inverse(parentTransform.rotation) * (value - parentTransform.position) : value;
+		}
+
+		public Quaternion rotation
+		{
+			get => parentTransform ? parentTransform.rotation * localRotation : localRotation;
+			set => localRotation = parentTransform ? Quaternion.Inverse(parentTransform.rotation) * value : value;
+		}
 		internal readonly List<Transform> children = new List<Transform>();
 
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
@@ -175,9 +187,13 @@ namespace UnityEngine
 			get => parentTransform;
 			set
 			{
+				Vector3 at = position;
+				Quaternion turn = rotation;
 				parentTransform?.children.Remove(this);
 				parentTransform = value;
 				value?.children.Add(this);
+				position = at;
+				rotation = turn;
 			}
 		}
 

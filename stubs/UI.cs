@@ -21,7 +21,9 @@ namespace UnityEngine.UI
 
 	public class Scrollbar : Behaviour
 	{
-		public float size = 1;
+		float barSize = 1;
+
+		public float size { get => barSize; set => barSize = Math.Clamp(value, 0f, 1f); }
 	}
 
 	public class Button : Behaviour

@@ -20,7 +20,9 @@ public class PlayAreaTests
 		Assert.False(RenderSettings.fog);
 		Assert.Equal("Sky 1", RenderSettings.skybox.name);
 		Transform arrow = Play.Car.transform.GetComponentsInChildren<Arrow>().Single().transform;
-		Assert.InRange(Gap(Heading(arrow.position, GameObject.Find("Theft Car 3").transform.position), arrow.eulerAngles.y), 0, 0.01);
+		Play.Type("drive 10", "wait 1", "drive 0");
+		Assert.Equal(Play.Car.transform.position, arrow.position);
+		Assert.InRange(Gap(Heading(Play.Car.transform.position, GameObject.Find("Theft Car 3").transform.position), arrow.eulerAngles.y), 0, 0.01);
 		Rect map = Play.Get<Camera>("Minimap Camera").rect;
 		Assert.Equal((0.73f, 0.7f, 0.25f, 0.27f), (map.x, map.y, map.width, map.height));
 	}

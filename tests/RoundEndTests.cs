@@ -27,7 +27,8 @@ public class RoundEndTests
 		Play.Type("drive 10", "hit Barrier");
 		Assert.Equal(0.46f, Health, 3);
 		Assert.True(Play.Sounding("CarAccidentClip"));
-		Assert.NotNull(GameObject.Find("effect11(Clone)"));
+		// At the car, which has driven on for one 0.02 s frame at 10 m/s since.
+		Assert.InRange((Play.Car.transform.position - GameObject.Find("effect11(Clone)").transform.position).magnitude, 0, 0.21);
 
 		Play.Type("wait 10");
 		Assert.Null(GameObject.Find("effect11(Clone)"));
