@@ -194,13 +194,15 @@ namespace UnityEngine
 		internal static readonly SortedDictionary<string, int> values = new SortedDictionary<string, int>(StringComparer.Ordinal);
 		static string file;
 
+		internal static IEnumerable<string> Lines => values.Select(p => p.Key + "=" + p.Value);
+
 		public static int GetInt(string key) => values.TryGetValue(key, out int value) ? value : 0;
 
 		public static void SetInt(string key, int value)
 		{
 			values[key] = value;
 			if (file != null)
-				File.WriteAllLines(file, values.Select(p => p.Key + "=" + p.Value));
+				File.WriteAllLines(file, Lines);
 		}
 
 		internal static void Open(string path)

@@ -31,7 +31,7 @@ namespace UnityEngine
 		/// <summary>The live objects, in the order they were made.</summary>
 		public static GameObject[] Objects => objects.ToArray();
 		public static IReadOnlyList<Component> Components(GameObject gameObject) => gameObject.components;
-		public static IEnumerable<string> Prefs => PlayerPrefs.values.Select(p => p.Key + "=" + p.Value);
+		public static IEnumerable<string> Prefs => PlayerPrefs.Lines;
 
 		public static void AddScene(string name, Action build) => scenes[name] = build;
 
@@ -133,7 +133,7 @@ namespace UnityEngine
 
 		internal static void Awake(GameObject[] made)
 		{
-			foreach (MonoBehaviour behaviour in made.SelectMany(o => o.components).OfType<MonoBehaviour>().ToArray())
+			foreach (MonoBehaviour behaviour in Behaviours(made))
 				if (behaviour.isActiveAndEnabled)
 					Call(behaviour, "Awake");
 		}
@@ -159,16 +159,11 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls the method on every active and enabled behaviour that has it.</summary>
-		public static void Send(string method, params object[] args)
-		{
-			foreach (MonoBehaviour behaviour in Behaviours(objects))
-				if (behaviour.isActiveAndEnabled)
-					Call(behaviour, method, args);
-		}
+		public static void Send(string method, params object[] args) => SendTo(objects, method, args);
 
-		static void SendTo(GameObject gameObject, string method, params object[] args)
+		static void SendTo(IEnumerable<GameObject> among, string method, params object[] args)
 		{
-			foreach (MonoBehaviour behaviour in Behaviours(new[] { gameObject }))
+			foreach (MonoBehaviour behaviour in Behaviours(among))
 				if (behaviour.isActiveAndEnabled)
 					Call(behaviour, method, args);
 		}
@@ -244,8 +239,8 @@ namespace UnityEngine
 		{
 			if (!a.activeInHierarchy || !b.activeInHierarchy)
 				return;
-			SendTo(a, method, new Collision(b));
-			SendTo(b, method, new Collision(a));
+			SendTo(new[] { a }, method, new Collision(b));
+			SendTo(new[] { b }, method, new Collision(a));
 		}
 
 		/// <summary>Holds the two objects in contact for that many seconds of frames.</summary>
@@ -263,7 +258,7 @@ namespace UnityEngine
 			Vector3 at = Camera.main.WorldToScreenPoint(gameObject.transform.position);
 			Input.mousePosition = new Vector3(at.x, at.y, 0);
 			Input.mouseDown = true;
-			SendTo(gameObject, "OnMouseDown");
+			SendTo(new[] { gameObject }, "OnMouseDown");
 			Frame();
 			Input.mousePosition = new Vector3(x, y, 0);
 			Frame();

@@ -166,6 +166,7 @@ namespace UnityEngine
 		Vector3 localPosition;
 		Quaternion localRotation = Quaternion.identity;
 		Transform parentTransform;
+		internal readonly List<Transform> children = new List<Transform>();
 
 		public Vector3 position
 		{
@@ -178,7 +179,6 @@ namespace UnityEngine
 			get => parentTransform ? parentTransform.rotation * localRotation : localRotation;
 			set => localRotation = parentTransform ? Quaternion.Inverse(parentTransform.rotation) * value : value;
 		}
-		internal readonly List<Transform> children = new List<Transform>();
 
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 
