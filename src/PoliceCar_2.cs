@@ -43,6 +43,7 @@ public class PoliceCar_2 : MonoBehaviour {
 	bool CarInAir;
 	bool CharAnim;
 	bool IsGameFinish;
+	bool RotateCheck;
 	
 	public RawImage Bk;
 	public RawImage sirenOn;
@@ -229,12 +230,12 @@ public class PoliceCar_2 : MonoBehaviour {
 			// degrees to either side.
 			if(transform.eulerAngles.z > 10.0f)
 			{
-				if( this.transform.eulerAngles.z <= 350.0f)
+				if( this.transform.eulerAngles.z <= 350.0f && RotateCheck == false)
 				{
 					
-					// A new coroutine starts on every frame the car stays tilted. Each one checks
-					// the roll again after 5 seconds, so only a car that is still tilted then ends
-					// the round.
+					// One check runs at a time. It looks at the roll again after 5 seconds, so
+					// only a car that is still tilted then ends the round.
+					RotateCheck = true;
 					StartCoroutine("CarRotateGameOver");
 				}
 			}
@@ -267,6 +268,7 @@ public class PoliceCar_2 : MonoBehaviour {
 	//Car Rotate Animation
 	IEnumerator CarRotateGameOver() {
 		yield return new WaitForSeconds(5);
+		RotateCheck = false;
 		if (this.transform.eulerAngles.z > 10.0f) {
 			if (this.transform.eulerAngles.z <= 350.0f) {
 				InAirAnim();
@@ -285,9 +287,11 @@ public class PoliceCar_2 : MonoBehaviour {
 		yield return new WaitForSeconds(0.5f);
 		CarInAir = false;
 		// GameCrush acts only when IsGameFinish is false. The health check above set it true, so
-		// it must be cleared here first.
-		IsGameFinish = false;
-		GameCrush();
+		// it is cleared here first, but only while the round still runs, so the crash runs once.
+		if (timeScale == true) {
+			IsGameFinish = false;
+			GameCrush();
+		}
 	}
 	
 	IEnumerator PlayAreaSoundWait() {
@@ -499,8 +503,8 @@ public class PoliceCar_2 : MonoBehaviour {
 		
 		else if (other.gameObject.tag == "Enemy Car") {
 			// Hitting an enemy car that is already rolled past 10 degrees completes the level at
-			// once.
-			if (other.gameObject.transform.eulerAngles.z > 10.0f) {
+			// once, while the round still runs.
+			if (other.gameObject.transform.eulerAngles.z > 10.0f && timeScale == true) {
 				if (other.gameObject.transform.eulerAngles.z <= 350.0f) {
 					
 					LevelComplete();
@@ -611,9 +615,9 @@ public class PoliceCar_2 : MonoBehaviour {
 
 		rb.constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionZ;
 		
-		// Stars come from remaining seconds: above 0 up to 15 gives 1 star, above 15 up to 80
-		// gives 2, and anything else gives 3, including zero or less.
-		if (TotalTime > 0 && TotalTime <= 15){
+		// Stars come from remaining seconds: up to 15 gives 1 star, including zero or less, above
+		// 15 up to 80 gives 2, and anything else gives 3.
+		if (TotalTime <= 15){
 			PlayerPrefs.SetInt("Star_Count" , 1);
 			Star[0].enabled = true;
 			Star[1].enabled = false;

@@ -155,7 +155,7 @@ public class SoundManager : MonoBehaviour
 		LowAcc.Stop ();
 		HighDicc.Stop ();
 		LowDicc.Stop ();
-		EngineSoundOnOff = true;
+		EngineSoundOnOff = false;
 	}
 
 	void OnApplicationQuit ()

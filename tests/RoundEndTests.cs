@@ -97,11 +97,19 @@ public class RoundEndTests
 	}
 
 	[Fact]
-	public void Hitting_the_theft_car_while_it_lies_turned_over_wins()
+	public void Hitting_the_theft_car_while_it_lies_turned_over_wins_once_and_not_after_time_up()
 	{
-		Play.Round(1, 1);
+		Play.Round(1, 1, "REWARD=500");
 		Play.Type("roll Theft Car 1 180", "hit Theft Car 1");
 		Assert.True(Play.On("busted"));
+		Play.Type("wait 5", "hit Theft Car 1", "wait 5");
+		Assert.Equal(1000, Play.Pref("REWARD"));
+
+		Play.Round(1, 1, "REWARD=500");
+		Play.Type("wait 181", "roll Theft Car 1 180", "hit Theft Car 1", "wait 5");
+		Assert.True(Play.On("timeUp"));
+		Assert.False(Play.On("busted"));
+		Assert.Equal(500, Play.Pref("REWARD"));
 	}
 
 	[Theory]
@@ -144,6 +152,7 @@ public class RoundEndTests
 		Assert.True(Play.On("crashAlert"));
 		Assert.False(Play.Sounding("playAreaSound") || Play.Sounding("HighAcc"));
 		Assert.Contains("Ad: interstitial shown", Play.Type("wait 2"));
+		Assert.DoesNotContain("interstitial", Play.Type("wait 30"));
 	}
 
 	[Fact]
@@ -152,6 +161,9 @@ public class RoundEndTests
 		Play.Round(1, 1);
 		string car = Play.Car.name;
 		Play.Type("roll " + car + " 90", "wait 4", "roll " + car + " 0", "wait 2");
+		Assert.True(Play.On("mainCanvas"));
+		// A brief roll 5 s before does not cut short the next one.
+		Play.Type("roll " + car + " 90", "wait 0.3", "roll " + car + " 0", "wait 4.8", "roll " + car + " 90", "wait 1", "roll " + car + " 0", "wait 4");
 		Assert.True(Play.On("mainCanvas"));
 
 		Play.Type("roll " + car + " 90", "wait 5.6");
