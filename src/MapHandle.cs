@@ -14,7 +14,6 @@ public class MapHandle : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		float xx = ((Screen.width * MyWidth) / Screen.height);
 		// Viewport rect is normalized 0 to 1; height stays fixed at 0.27.
 		MapCam.rect = new Rect (XX, YY, MyWidth, 0.27f);
 

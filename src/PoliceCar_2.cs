@@ -200,8 +200,8 @@ public class PoliceCar_2 : MonoBehaviour {
 				IsGameFinish = true;
 				levelComplete.enabled = false;
 				gameOver.enabled = false;
-				GameObject BLAST = Instantiate (effect, carBlast.transform.position, carBlast.transform.rotation) as GameObject;
-				Object tirepop = Instantiate(Resources.Load("TirePop"), carBlast.transform.position , Quaternion.identity);
+				Instantiate (effect, carBlast.transform.position, carBlast.transform.rotation);
+				Instantiate(Resources.Load("TirePop"), carBlast.transform.position , Quaternion.identity);
 				
 				SirenStopMethod();
 				// InAirAnim clears IsGameFinish again after 0.5 s, so GameCrush can then run its
@@ -467,7 +467,7 @@ public class PoliceCar_2 : MonoBehaviour {
 			}
 			
 			CarAccidentOnMethod();
-			GameObject BLAST = Instantiate (effect11 , Touch_Collide.transform.position , Touch_Collide.transform.rotation) as GameObject;
+			Instantiate (effect11 , Touch_Collide.transform.position , Touch_Collide.transform.rotation);
 			Touch_Collide.SetActive (true);
 		}
 
@@ -478,7 +478,7 @@ public class PoliceCar_2 : MonoBehaviour {
 				Health -= (GetComponent<Rigidbody>().velocity.magnitude * 3.6f * 1.5f);
 				CarAccidentOnMethod();
 			}
-			GameObject BLAST = Instantiate (effect11 , Touch_Collide.transform.position , Touch_Collide.transform.rotation) as GameObject;
+			Instantiate (effect11 , Touch_Collide.transform.position , Touch_Collide.transform.rotation);
 			Touch_Collide.SetActive (true);
 		}
 		
@@ -488,7 +488,7 @@ public class PoliceCar_2 : MonoBehaviour {
 			InCharAnim ();
 			CarAccidentOnMethod();
 			FemaleDeathMethod();
-			GameObject BLAST = Instantiate (effect11 , Touch_Collide.transform.position , Touch_Collide.transform.rotation) as GameObject;
+			Instantiate (effect11 , Touch_Collide.transform.position , Touch_Collide.transform.rotation);
 			Touch_Collide.SetActive (true);
 		}
 		
@@ -497,7 +497,7 @@ public class PoliceCar_2 : MonoBehaviour {
 			InCharAnim ();
 			CarAccidentOnMethod();
 			MaleDeathMethod();
-			GameObject BLAST = Instantiate (effect11 , Touch_Collide.transform.position , Touch_Collide.transform.rotation) as GameObject;
+			Instantiate (effect11 , Touch_Collide.transform.position , Touch_Collide.transform.rotation);
 			Touch_Collide.SetActive (true);
 		}
 		
@@ -514,7 +514,7 @@ public class PoliceCar_2 : MonoBehaviour {
 			if (speed >= 20)
 				car++;
 			CarAccidentOnMethod();
-			GameObject BLAST = Instantiate (effect11 , Touch_Collide.transform.position , Touch_Collide.transform.rotation) as GameObject;
+			Instantiate (effect11 , Touch_Collide.transform.position , Touch_Collide.transform.rotation);
 			Touch_Collide.SetActive (true);
 		}
 
@@ -566,8 +566,8 @@ public class PoliceCar_2 : MonoBehaviour {
 		if (IsGameFinish == false) {
 			IsGameFinish = true;
 			levelComplete.enabled = false;
-			GameObject BLAST = Instantiate (effect, carBlast.transform.position, carBlast.transform.rotation) as GameObject;
-			Object tirepop = Instantiate(Resources.Load("TirePop"), carBlast.transform.position , Quaternion.identity);
+			Instantiate (effect, carBlast.transform.position, carBlast.transform.rotation);
+			Instantiate(Resources.Load("TirePop"), carBlast.transform.position , Quaternion.identity);
 			
 			// Freezing X and Z movement keeps the wreck from sliding while the crash sequence
 			// plays.
