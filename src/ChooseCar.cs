@@ -36,10 +36,8 @@ public class ChooseCar : MonoBehaviour {
 		
 		Bar.enabled = false;
 	
-		// GameObject.Find returns null if no object is named ADs, and the next lines then throw.
-		GameObject thongTinGameObject = GameObject.Find ("ADs");
-		GoogleMobileAdsDemoScript soundListener = thongTinGameObject.GetComponent<GoogleMobileAdsDemoScript>();
-		soundListener.ShowBannerAds();	
+		// GameObject.Find returns null if no object is named ADs, and the next line then throws.
+		GameObject.Find ("ADs").GetComponent<GoogleMobileAdsDemoScript>().ShowBannerAds();	
 	}
 	
 	// Update is called once per frame
@@ -58,16 +56,12 @@ public class ChooseCar : MonoBehaviour {
 		yield return new WaitForSeconds(0.1f);
 		if(PlayerPrefs.GetInt("PlayArea_Sound")==0)
 		{
-			GameObject thongTinGameObject = GameObject.Find ("SOUND");
-			SoundManager soundListener = thongTinGameObject.GetComponent<SoundManager>();
-			soundListener.SplashAreaStop();
+			GameObject.Find ("SOUND").GetComponent<SoundManager>().SplashAreaStop();
 		}
 
 		else
 		{
-			GameObject thongTinGameObject = GameObject.Find ("SOUND");
-			SoundManager soundListener = thongTinGameObject.GetComponent<SoundManager>();
-			soundListener.SplashAreaPlay();
+			GameObject.Find ("SOUND").GetComponent<SoundManager>().SplashAreaPlay();
 		}
 	}
 	void LockCheckByMe()
@@ -162,9 +156,7 @@ public class ChooseCar : MonoBehaviour {
 	
 	public void buttonmethod()
 	{
-		GameObject thongTinGameObject = GameObject.Find ("SOUND");
-		SoundManager soundListener = thongTinGameObject.GetComponent<SoundManager>();
-		soundListener.buttonplay();
+		GameObject.Find ("SOUND").GetComponent<SoundManager>().buttonplay();
 	}
 	
 	public void Rightarrow()
@@ -342,10 +334,8 @@ public class ChooseCar : MonoBehaviour {
 	public void Back()
 	{
 		buttonmethod();
-		GameObject thongTinGameObject = GameObject.Find ("ADs");
-		GoogleMobileAdsDemoScript soundListener = thongTinGameObject.GetComponent<GoogleMobileAdsDemoScript>();
 		// Show_I is called before the scene load.
-		soundListener.Show_I();		
+		GameObject.Find ("ADs").GetComponent<GoogleMobileAdsDemoScript>().Show_I();		
 		Application.LoadLevel("Splash");
 	}
 	

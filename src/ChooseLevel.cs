@@ -32,9 +32,7 @@ public class ChooseLevel : MonoBehaviour
 		this.SetStar();
 		// The scene needs a GameObject named "ADs" with GoogleMobileAdsDemoScript. Find returns
 		// null otherwise, and the next line throws.
-		GameObject gameObject = GameObject.Find("ADs");
-		GoogleMobileAdsDemoScript googleMobileAdsDemoScript = gameObject.GetComponent<GoogleMobileAdsDemoScript>();
-		googleMobileAdsDemoScript.ShowBannerAds();
+		GameObject.Find("ADs").GetComponent<GoogleMobileAdsDemoScript>().ShowBannerAds();
 	}
 
 	private void Update()
@@ -97,9 +95,7 @@ public class ChooseLevel : MonoBehaviour
 	/// </summary>
 	public void buttonmethod()
 	{
-		GameObject gameObject = GameObject.Find("SOUND");
-		SoundManager soundManager = gameObject.GetComponent<SoundManager>();
-		soundManager.buttonplay();
+		GameObject.Find("SOUND").GetComponent<SoundManager>().buttonplay();
 	}
 
 	/// <summary>

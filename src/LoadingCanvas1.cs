@@ -11,10 +11,7 @@ public class LoadingCanvas1 : MonoBehaviour
 	void Start ()
 	{
 		Time.timeScale = 1;
-		GameObject ass = GameObject.Find ("ADs");
-
-		GoogleMobileAdsDemoScript scr = ass.GetComponent<GoogleMobileAdsDemoScript> ();
-		scr.HideBannerAds();
+		GameObject.Find ("ADs").GetComponent<GoogleMobileAdsDemoScript> ().HideBannerAds();
 
 		ASY = Application.LoadLevelAsync ("Play Area");
 		// Holds the loaded scene back until the counter reaches 100, so the screen always lasts

@@ -97,26 +97,16 @@ public class PoliceCar_2 : MonoBehaviour {
 
 
 		//Sound Management
-		GameObject ss = GameObject.Find("SOUND");
-		SoundManager su = ss.GetComponent<SoundManager>();
-		SM = su;
-		su.PoliceRadioPlay();
+		SM = GameObject.Find("SOUND").GetComponent<SoundManager>();
+		SM.PoliceRadioPlay();
 		
-		GameObject ss1 = GameObject.Find("SOUND");
-		SoundManager su1 = ss1.GetComponent<SoundManager>();
-		su1.SplashAreaStop();
+		GameObject.Find("SOUND").GetComponent<SoundManager>().SplashAreaStop();
 
-		GameObject AdsObj = GameObject.Find("ADs");
-		GoogleMobileAdsDemoScript js = AdsObj.GetComponent<GoogleMobileAdsDemoScript>();
-		js.HideBannerAds ();
+		GameObject.Find("ADs").GetComponent<GoogleMobileAdsDemoScript>().HideBannerAds ();
 		
-		GameObject ss2 = GameObject.Find("SOUND");
-		SoundManager su2 = ss2.GetComponent<SoundManager>();
-		su2.StartCarEngineSound();
+		GameObject.Find("SOUND").GetComponent<SoundManager>().StartCarEngineSound();
 
-		GameObject ss3 = GameObject.Find("SOUND");
-		SoundManager su3 = ss3.GetComponent<SoundManager>();
-		su3.StartBusEngine();
+		GameObject.Find("SOUND").GetComponent<SoundManager>().StartBusEngine();
 		
 		// The siren and area sound start 4.5 seconds after load, not at once.
 		StartCoroutine(PlayAreaSoundWait());
@@ -302,64 +292,44 @@ public class PoliceCar_2 : MonoBehaviour {
 	}
 	
 	public void PlayAreaSoundOn (){
-		GameObject ss5 = GameObject.Find("SOUND");
-		SoundManager su5 = ss5.GetComponent<SoundManager>();
-		su5.PlayAreaPlay();
+		GameObject.Find("SOUND").GetComponent<SoundManager>().PlayAreaPlay();
 	}
 
 	public void PlayAreaSoundOff (){
-		GameObject ss6 = GameObject.Find("SOUND");
-		SoundManager su6 = ss6.GetComponent<SoundManager>();
-		su6.PlayAreaStop();
+		GameObject.Find("SOUND").GetComponent<SoundManager>().PlayAreaStop();
 	}
 	
 	public void CarAccidentOnMethod(){
-		GameObject ss = GameObject.Find("SOUND");
-		SoundManager su = ss.GetComponent<SoundManager>();
-		su.CarAccidentPlay();
+		GameObject.Find("SOUND").GetComponent<SoundManager>().CarAccidentPlay();
 	}
 
 	public void FemaleDeathMethod(){
-		GameObject ss = GameObject.Find("SOUND");
-		SoundManager su = ss.GetComponent<SoundManager>();
-		su.FemaleDeathPlay();
+		GameObject.Find("SOUND").GetComponent<SoundManager>().FemaleDeathPlay();
 	}
 
 	public void MaleDeathMethod(){
-		GameObject ss = GameObject.Find("SOUND");
-		SoundManager su = ss.GetComponent<SoundManager>();
-		su.MaleDeathPlay();
+		GameObject.Find("SOUND").GetComponent<SoundManager>().MaleDeathPlay();
 	}
 
 	public void buttonmethod(){
-		GameObject ss = GameObject.Find("SOUND");
-		SoundManager su = ss.GetComponent<SoundManager>();
-		su.buttonplay();
+		GameObject.Find("SOUND").GetComponent<SoundManager>().buttonplay();
 	}
 	
 	public void SirenStopMethod(){
-		GameObject ss1 = GameObject.Find("SOUND");
-		SoundManager su1 = ss1.GetComponent<SoundManager>();
-		su1.PoliceSirenStop();
+		GameObject.Find("SOUND").GetComponent<SoundManager>().PoliceSirenStop();
 	}
 	
 	public void CarEngineMethod(){
-		GameObject ss2 = GameObject.Find("SOUND");
-		SoundManager su2 = ss2.GetComponent<SoundManager>();
-		su2.StartCarEngineSound();
+		GameObject.Find("SOUND").GetComponent<SoundManager>().StartCarEngineSound();
 
 	}
 	
 	public void MetalTagMethod(){
-		GameObject ss7 = GameObject.Find("SOUND");
-		SoundManager su7 = ss7.GetComponent<SoundManager>();
-		su7.MetalTagPlay();
+		GameObject.Find("SOUND").GetComponent<SoundManager>().MetalTagPlay();
 	}
 	
 	public void BoxTagMethod(){
-		GameObject ss7 = GameObject.Find("SOUND");
-		SoundManager su7 = ss7.GetComponent<SoundManager>();
-		su7.BoxTagPlay();
+		GameObject.Find("SOUND").GetComponent<SoundManager>().BoxTagPlay();
 	}
 
 	
@@ -589,17 +559,13 @@ public class PoliceCar_2 : MonoBehaviour {
 		SirenStopMethod();
 		PlayAreaSoundOff();
 		
-		GameObject sss = GameObject.Find("SOUND");
-		SoundManager sus = sss.GetComponent<SoundManager>();
-		sus.StopCarEngineSound();
+		GameObject.Find("SOUND").GetComponent<SoundManager>().StopCarEngineSound();
 		
 		
 		
 		// The ad waits two more seconds so the crash alert is seen first.
 		yield return new WaitForSeconds(2.0F);
-		GameObject AdsObj = GameObject.Find("ADs");
-		GoogleMobileAdsDemoScript adsimsc = AdsObj.GetComponent<GoogleMobileAdsDemoScript>();
-		adsimsc.Show_I ();
+		GameObject.Find("ADs").GetComponent<GoogleMobileAdsDemoScript>().Show_I ();
 		
 		timeScale = false;
 	}
@@ -661,9 +627,7 @@ public class PoliceCar_2 : MonoBehaviour {
 	IEnumerator LevelCompleteCanvas(){
 		yield return new WaitForSeconds(1.0f);
 		
-		GameObject ssss = GameObject.Find("SOUND");
-		SoundManager sus1 = ssss.GetComponent<SoundManager>();
-		sus1.StopCarEngineSound();
+		GameObject.Find("SOUND").GetComponent<SoundManager>().StopCarEngineSound();
 		
 		// CLEAR_LEVEL holds one past the highest level cleared and never goes down.
 		if (PlayerPrefs.GetInt ("Choose Level 1") + 1 > PlayerPrefs.GetInt ("CLEAR_LEVEL")) {
@@ -679,9 +643,7 @@ public class PoliceCar_2 : MonoBehaviour {
 		PlayAreaSoundOff();
 		
 		yield return new WaitForSeconds(2.0F);
-		GameObject AdsObj = GameObject.Find("ADs");
-		GoogleMobileAdsDemoScript adsimsc = AdsObj.GetComponent<GoogleMobileAdsDemoScript>();
-		adsimsc.Show_I ();
+		GameObject.Find("ADs").GetComponent<GoogleMobileAdsDemoScript>().Show_I ();
 		
 		timeScale = false;
 	}
@@ -720,14 +682,10 @@ public class PoliceCar_2 : MonoBehaviour {
 		SirenStopMethod();
 		PlayAreaSoundOff();
 		
-		GameObject ssi = GameObject.Find("SOUND");
-		SoundManager sui = ssi.GetComponent<SoundManager>();
-		sui.StopCarEngineSound();
+		GameObject.Find("SOUND").GetComponent<SoundManager>().StopCarEngineSound();
 		
 		yield return new WaitForSeconds(2.0F);
-		GameObject AdsObj = GameObject.Find("ADs");
-		GoogleMobileAdsDemoScript adsimsc = AdsObj.GetComponent<GoogleMobileAdsDemoScript>();
-		adsimsc.Show_I ();
+		GameObject.Find("ADs").GetComponent<GoogleMobileAdsDemoScript>().Show_I ();
 		
 		timeScale = false;
 	}
@@ -765,9 +723,7 @@ public class PoliceCar_2 : MonoBehaviour {
 		// sets it back to 1.
 		Time.timeScale = 0.0F;
 		
-		GameObject ss9 = GameObject.Find("SOUND");
-		SoundManager su9 = ss9.GetComponent<SoundManager>();
-		su9.StopCarEngineSound();
+		GameObject.Find("SOUND").GetComponent<SoundManager>().StopCarEngineSound();
 		
 	}
 	
@@ -775,16 +731,12 @@ public class PoliceCar_2 : MonoBehaviour {
 		// The siren choice is stored in PlayerPrefs, so resuming restores whichever state was last
 		// chosen.
 		if (PlayerPrefs.GetInt ("SirenActive") == 1) {
-			GameObject policam2 = GameObject.Find("SOUND");
-			SoundManager polic2 = policam2.GetComponent<SoundManager>();
-			polic2.PoliceSirenStart();
+			GameObject.Find("SOUND").GetComponent<SoundManager>().PoliceSirenStart();
 		} else if (PlayerPrefs.GetInt ("SirenActive") == 0) {
 			SirenStopMethod();
 		}
 		
-		GameObject ss1 = GameObject.Find("SOUND");
-		SoundManager su1 = ss1.GetComponent<SoundManager>();
-		su1.StartCarEngineSound();
+		GameObject.Find("SOUND").GetComponent<SoundManager>().StartCarEngineSound();
 		
 		
 		pause.enabled = false;
@@ -809,9 +761,7 @@ public class PoliceCar_2 : MonoBehaviour {
 		sirenOn.enabled = true;
 		sirenOff.enabled = false;
 		
-		GameObject policam2 = GameObject.Find("SOUND");
-		SoundManager polic2 = policam2.GetComponent<SoundManager>();
-		polic2.PoliceSirenStart();
+		GameObject.Find("SOUND").GetComponent<SoundManager>().PoliceSirenStart();
 		
 		foreach (GameObject lights in white) {
 			Debug.Log (lights);

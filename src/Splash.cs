@@ -19,9 +19,7 @@ public class Splash : MonoBehaviour {
         feedBack.enabled = false;
         exit.enabled = false;
         // Needs a live object named "ADs" with GoogleMobileAdsDemoScript, or this throws on load.
-        GameObject backButtonManager = GameObject.Find("ADs");
-        GoogleMobileAdsDemoScript gmad = backButtonManager.GetComponent<GoogleMobileAdsDemoScript>();
-        gmad.ShowBannerAds();
+        GameObject.Find("ADs").GetComponent<GoogleMobileAdsDemoScript>().ShowBannerAds();
         SoundCheck();
     }
     void Awake()
@@ -40,18 +38,14 @@ public class Splash : MonoBehaviour {
         {
             SoundOn.enabled = false;
             SoundOff.enabled = true;
-            GameObject soundcontroller = GameObject.Find("SOUND");
-            SoundManager sc = soundcontroller.GetComponent<SoundManager>();
-            sc.SplashAreaStop();
+            GameObject.Find("SOUND").GetComponent<SoundManager>().SplashAreaStop();
 
         }
         else
         {
             SoundOn.enabled = true;
             SoundOff.enabled = false;
-            GameObject soundcontroller = GameObject.Find("SOUND");
-            SoundManager sc = soundcontroller.GetComponent<SoundManager>();
-            sc.SplashAreaPlay();
+            GameObject.Find("SOUND").GetComponent<SoundManager>().SplashAreaPlay();
         }
     }
     /// <summary>
@@ -65,18 +59,14 @@ public class Splash : MonoBehaviour {
             PlayerPrefs.SetInt("PlayArea_Sound", 1);
             SoundOff.enabled = false;
             SoundOn.enabled = true;
-            GameObject soundcontroller = GameObject.Find("SOUND");
-            SoundManager sc = soundcontroller.GetComponent<SoundManager>();
-            sc.SplashAreaPlay();
+            GameObject.Find("SOUND").GetComponent<SoundManager>().SplashAreaPlay();
         }
         else
         {
             PlayerPrefs.SetInt("PlayArea_Sound", 0);
             SoundOn.enabled = false;
             SoundOff.enabled = true;
-            GameObject soundcontroller = GameObject.Find("SOUND");
-            SoundManager sc = soundcontroller.GetComponent<SoundManager>();
-            sc.SplashAreaStop();
+            GameObject.Find("SOUND").GetComponent<SoundManager>().SplashAreaStop();
         }
     }
     /// <summary>
@@ -84,9 +74,7 @@ public class Splash : MonoBehaviour {
     /// </summary>
     public void buttonmethod()
     {
-        GameObject soundcontroller = GameObject.Find("SOUND");
-        SoundManager Sc = soundcontroller.GetComponent<SoundManager>();
-        Sc.buttonplay();
+        GameObject.Find("SOUND").GetComponent<SoundManager>().buttonplay();
     }
     public void Play()
     {
@@ -105,9 +93,7 @@ public class Splash : MonoBehaviour {
         rateUs.enabled = true;
         feedBack.enabled = false;
         exit.enabled = false;
-        GameObject backButtonManager = GameObject.Find("ADs");
-        GoogleMobileAdsDemoScript gmad = backButtonManager.GetComponent<GoogleMobileAdsDemoScript>();
-        gmad.RateUsLink();
+        GameObject.Find("ADs").GetComponent<GoogleMobileAdsDemoScript>().RateUsLink();
     }
     public void MoreGame()
     {
@@ -116,9 +102,7 @@ public class Splash : MonoBehaviour {
         rateUs.enabled = false;
         feedBack.enabled = true;
         exit.enabled = false;
-        GameObject backButtonManager = GameObject.Find("ADs");
-        GoogleMobileAdsDemoScript gmad = backButtonManager.GetComponent<GoogleMobileAdsDemoScript>();
-        gmad.MoreGamesLink();
+        GameObject.Find("ADs").GetComponent<GoogleMobileAdsDemoScript>().MoreGamesLink();
     }
     public void PolicyLink()
     {
