@@ -59,13 +59,13 @@ public class PoliceCar_2 : MonoBehaviour {
 
 
 	bool TIMER = true;
-	bool timeScale = true;
+	bool roundRunning = true;
 	
 	float TotalTime = 180;
 
 	SoundManager SM;
-	int car;
-	int collisionExit;
+	int enemyCarHits;
+	int enemyCarPushSteps;
 	public Text TXT_Time;
 	public Text tt1;
 	public Text tt2;
@@ -88,7 +88,7 @@ public class PoliceCar_2 : MonoBehaviour {
 		// A previous round can leave Time.timeScale at 0 (pause) or 0.25 (level complete), so it
 		// is reset to normal speed here.
 		Time.timeScale = 1.0F;
-		timeScale = true;
+		roundRunning = true;
 		
 		RCCv3 = this.GetComponent<RCC_CarControllerV3>();
 		
@@ -163,7 +163,7 @@ public class PoliceCar_2 : MonoBehaviour {
 
 
 	/// <summary>
-	/// All gameplay checks run only while the local timeScale flag is true. Every end state (time
+	/// All gameplay checks run only while the roundRunning flag is true. Every end state (time
 	/// up, crash, busted, pedestrian hit) clears it, which freezes the timer and the health checks.
 	/// </summary>
 	void Update () {
@@ -171,7 +171,7 @@ public class PoliceCar_2 : MonoBehaviour {
 		// Speed in km/h from the car's own body, handed on to the engine sound.
 		speed = rb.velocity.magnitude * 3.6f;
 		SM.CurentSpeed = speed;
-		if (timeScale == true) {
+		if (roundRunning == true) {
 			// Health runs 0 to 100, and the scrollbar size expects 0 to 1.
 			HealthBar.size = Health / 100;
 			
@@ -199,19 +199,19 @@ public class PoliceCar_2 : MonoBehaviour {
 				InAirAnim();
 			}
 			
-			// car counts fast hits on enemy cars. Setting it to -100 stops this check from calling
-			// LevelComplete again on later frames.
-			if (car>=4) {
+			// enemyCarHits counts fast hits on enemy cars. Setting it to -100 stops this check from
+			// calling LevelComplete again on later frames.
+			if (enemyCarHits>=4) {
 				LevelComplete();
-				car=-100;
+				enemyCarHits=-100;
 			}
 
-			// collisionExit counts physics steps in contact with an enemy car. For example, 200
+			// enemyCarPushSteps counts physics steps in contact with an enemy car. For example, 200
 			// steps at a 0.02 s fixed step is about 4 seconds of pushing. The -1000 reset keeps
 			// LevelComplete from repeating.
-			if (collisionExit>=200) {
+			if (enemyCarPushSteps>=200) {
 				LevelComplete();
-				collisionExit=-1000;
+				enemyCarPushSteps=-1000;
 			}
 
 			
@@ -236,7 +236,7 @@ public class PoliceCar_2 : MonoBehaviour {
 				// The display has no zero padding: 125 seconds shows as "2:5".
 				TXT_Time.text = string.Empty + (int)TotalTime /60 + ":" + (int)TotalTime % 60;
 			
-				// TimeUp clears timeScale, so this fires only once.
+				// TimeUp clears roundRunning, so this fires only once.
 				if (TotalTime <= 0) {
 					TimeUp ();
 				}
@@ -251,7 +251,7 @@ public class PoliceCar_2 : MonoBehaviour {
 
 	public void TimeUp (){
 		timeUp.enabled = true;
-		timeScale = false;
+		roundRunning = false;
 	}
 	
 	
@@ -278,7 +278,7 @@ public class PoliceCar_2 : MonoBehaviour {
 		CarInAir = false;
 		// GameCrush acts only when IsGameFinish is false. The health check above set it true, so
 		// it is cleared here first, but only while the round still runs, so the crash runs once.
-		if (timeScale == true) {
+		if (roundRunning == true) {
 			IsGameFinish = false;
 			GameCrush();
 		}
@@ -474,7 +474,7 @@ public class PoliceCar_2 : MonoBehaviour {
 		else if (other.gameObject.tag == "Enemy Car") {
 			// Hitting an enemy car that is already rolled past 10 degrees completes the level at
 			// once, while the round still runs.
-			if (other.gameObject.transform.eulerAngles.z > 10.0f && timeScale == true) {
+			if (other.gameObject.transform.eulerAngles.z > 10.0f && roundRunning == true) {
 				if (other.gameObject.transform.eulerAngles.z <= 350.0f) {
 					
 					LevelComplete();
@@ -482,7 +482,7 @@ public class PoliceCar_2 : MonoBehaviour {
 			}
 			// Only hits at speed 20 or more count toward the four needed.
 			if (speed >= 20)
-				car++;
+				enemyCarHits++;
 			CarAccidentOnMethod();
 			Instantiate (effect11 , Touch_Collide.transform.position , Touch_Collide.transform.rotation);
 			Touch_Collide.SetActive (true);
@@ -504,30 +504,30 @@ public class PoliceCar_2 : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("Choose Car 1") == 0) { // For 0
 			if (PlayerPrefs.GetInt ("Choose Level 1") == 0 || PlayerPrefs.GetInt ("Choose Level 1") == 1 || PlayerPrefs.GetInt ("Choose Level 1") == 2 || PlayerPrefs.GetInt ("Choose Level 1") == 3 || PlayerPrefs.GetInt ("Choose Level 1") == 4 || PlayerPrefs.GetInt ("Choose Level 1") == 5 || PlayerPrefs.GetInt ("Choose Level 1") == 6 || PlayerPrefs.GetInt ("Choose Level 1") == 7 || PlayerPrefs.GetInt ("Choose Level 1") == 8 || PlayerPrefs.GetInt ("Choose Level 1") == 9 ) {
 				if (other.gameObject.tag == "Enemy Car") {
-					collisionExit++;
+					enemyCarPushSteps++;
 				}
 			}
 		}  else if (PlayerPrefs.GetInt ("Choose Car 1") == 1) { // For 1
 			if (PlayerPrefs.GetInt ("Choose Level 1") == 0 || PlayerPrefs.GetInt ("Choose Level 1") == 1 || PlayerPrefs.GetInt ("Choose Level 1") == 2 || PlayerPrefs.GetInt ("Choose Level 1") == 3 || PlayerPrefs.GetInt ("Choose Level 1") == 4 || PlayerPrefs.GetInt ("Choose Level 1") == 5 || PlayerPrefs.GetInt ("Choose Level 1") == 6 || PlayerPrefs.GetInt ("Choose Level 1") == 7 || PlayerPrefs.GetInt ("Choose Level 1") == 8 || PlayerPrefs.GetInt ("Choose Level 1") == 9 || PlayerPrefs.GetInt ("Choose Level 1") == 10 || PlayerPrefs.GetInt ("Choose Level 1") == 11 || PlayerPrefs.GetInt ("Choose Level 1") == 12 || PlayerPrefs.GetInt ("Choose Level 1") == 13 || PlayerPrefs.GetInt ("Choose Level 1") == 14 || PlayerPrefs.GetInt ("Choose Level 1") == 15 || PlayerPrefs.GetInt ("Choose Level 1") == 16 || PlayerPrefs.GetInt ("Choose Level 1") == 17 || PlayerPrefs.GetInt ("Choose Level 1") == 18 || PlayerPrefs.GetInt ("Choose Level 1") == 19  ) {
 				if (other.gameObject.tag == "Enemy Car") {
-					collisionExit++;
+					enemyCarPushSteps++;
 				}
 			}
 		} else if (PlayerPrefs.GetInt ("Choose Car 1") == 2) {  // For 2
 			if (PlayerPrefs.GetInt ("Choose Level 1") == 0 || PlayerPrefs.GetInt ("Choose Level 1") == 1 || PlayerPrefs.GetInt ("Choose Level 1") == 2 || PlayerPrefs.GetInt ("Choose Level 1") == 3 || PlayerPrefs.GetInt ("Choose Level 1") == 4 || PlayerPrefs.GetInt ("Choose Level 1") == 5 || PlayerPrefs.GetInt ("Choose Level 1") == 6 || PlayerPrefs.GetInt ("Choose Level 1") == 7 || PlayerPrefs.GetInt ("Choose Level 1") == 8 || PlayerPrefs.GetInt ("Choose Level 1") == 9 || PlayerPrefs.GetInt ("Choose Level 1") == 10 || PlayerPrefs.GetInt ("Choose Level 1") == 11 || PlayerPrefs.GetInt ("Choose Level 1") == 12 || PlayerPrefs.GetInt ("Choose Level 1") == 13 || PlayerPrefs.GetInt ("Choose Level 1") == 14 || PlayerPrefs.GetInt ("Choose Level 1") == 15 || PlayerPrefs.GetInt ("Choose Level 1") == 16 || PlayerPrefs.GetInt ("Choose Level 1") == 17 || PlayerPrefs.GetInt ("Choose Level 1") == 18 || PlayerPrefs.GetInt ("Choose Level 1") == 19 || PlayerPrefs.GetInt ("Choose Level 1") == 20 || PlayerPrefs.GetInt ("Choose Level 1") == 21 || PlayerPrefs.GetInt ("Choose Level 1") == 22 || PlayerPrefs.GetInt ("Choose Level 1") == 23 || PlayerPrefs.GetInt ("Choose Level 1") == 24 || PlayerPrefs.GetInt ("Choose Level 1") == 25 || PlayerPrefs.GetInt ("Choose Level 1") == 26 || PlayerPrefs.GetInt ("Choose Level 1") == 27 || PlayerPrefs.GetInt ("Choose Level 1") == 28 || PlayerPrefs.GetInt ("Choose Level 1") == 29 ) {
 				if (other.gameObject.tag == "Enemy Car") {
-					collisionExit++;
+					enemyCarPushSteps++;
 				}
 			}
 		} else if (PlayerPrefs.GetInt ("Choose Car 1") == 3) { // For 3
 			if (PlayerPrefs.GetInt ("Choose Level 1") == 0 || PlayerPrefs.GetInt ("Choose Level 1") == 1 || PlayerPrefs.GetInt ("Choose Level 1") == 2 || PlayerPrefs.GetInt ("Choose Level 1") == 3 || PlayerPrefs.GetInt ("Choose Level 1") == 4 || PlayerPrefs.GetInt ("Choose Level 1") == 5 || PlayerPrefs.GetInt ("Choose Level 1") == 6 || PlayerPrefs.GetInt ("Choose Level 1") == 7 || PlayerPrefs.GetInt ("Choose Level 1") == 8 || PlayerPrefs.GetInt ("Choose Level 1") == 9 || PlayerPrefs.GetInt ("Choose Level 1") == 10 || PlayerPrefs.GetInt ("Choose Level 1") == 11 || PlayerPrefs.GetInt ("Choose Level 1") == 12 || PlayerPrefs.GetInt ("Choose Level 1") == 13 || PlayerPrefs.GetInt ("Choose Level 1") == 14 || PlayerPrefs.GetInt ("Choose Level 1") == 15 || PlayerPrefs.GetInt ("Choose Level 1") == 16 || PlayerPrefs.GetInt ("Choose Level 1") == 17 || PlayerPrefs.GetInt ("Choose Level 1") == 18 || PlayerPrefs.GetInt ("Choose Level 1") == 19 || PlayerPrefs.GetInt ("Choose Level 1") == 20 || PlayerPrefs.GetInt ("Choose Level 1") == 21 || PlayerPrefs.GetInt ("Choose Level 1") == 22 || PlayerPrefs.GetInt ("Choose Level 1") == 23 || PlayerPrefs.GetInt ("Choose Level 1") == 24 || PlayerPrefs.GetInt ("Choose Level 1") == 25 || PlayerPrefs.GetInt ("Choose Level 1") == 26 || PlayerPrefs.GetInt ("Choose Level 1") == 27 || PlayerPrefs.GetInt ("Choose Level 1") == 28 || PlayerPrefs.GetInt ("Choose Level 1") == 29 || PlayerPrefs.GetInt ("Choose Level 1") == 30 || PlayerPrefs.GetInt ("Choose Level 1") == 31 || PlayerPrefs.GetInt ("Choose Level 1") == 32 || PlayerPrefs.GetInt ("Choose Level 1") == 33 || PlayerPrefs.GetInt ("Choose Level 1") == 34 || PlayerPrefs.GetInt ("Choose Level 1") == 35 || PlayerPrefs.GetInt ("Choose Level 1") == 36 || PlayerPrefs.GetInt ("Choose Level 1") == 37 || PlayerPrefs.GetInt ("Choose Level 1") == 38 || PlayerPrefs.GetInt ("Choose Level 1") == 39 ) {
 				if (other.gameObject.tag == "Enemy Car") {
-					collisionExit++;
+					enemyCarPushSteps++;
 				}
 			}
 		} else {
 			if (other.gameObject.tag == "Enemy Car") {
-				collisionExit++;
+				enemyCarPushSteps++;
 			}
 		}
 	}
@@ -546,7 +546,7 @@ public class PoliceCar_2 : MonoBehaviour {
 			mainCanvas.enabled = false;
 			
 			
-			timeScale = false;
+			roundRunning = false;
 			StartCoroutine("crashalert");
 		}
 	}
@@ -567,7 +567,7 @@ public class PoliceCar_2 : MonoBehaviour {
 		yield return new WaitForSeconds(2.0F);
 		GameObject.Find("ADs").GetComponent<GoogleMobileAdsDemoScript>().Show_I ();
 		
-		timeScale = false;
+		roundRunning = false;
 	}
 	
 	public void LevelComplete(){
@@ -608,19 +608,19 @@ public class PoliceCar_2 : MonoBehaviour {
 		
 		
 		
-		string choose = "Level_" + PlayerPrefs.GetInt ("Choose Level 1") + "_Star";
+		string starKey = "Level_" + PlayerPrefs.GetInt ("Choose Level 1") + "_Star";
 		// A missing key reads as 0, so the first clear of any level always stores its stars.
-		int Level = PlayerPrefs.GetInt (choose);
+		int savedStars = PlayerPrefs.GetInt (starKey);
 		
 		// The saved value only rises, so a level keeps its best star count.
-		if (starValue > Level) {
-			PlayerPrefs.SetInt(choose , starValue);
+		if (starValue > savedStars) {
+			PlayerPrefs.SetInt(starKey , starValue);
 		}
 		
 		// Slow motion at 0.25 also stretches the scaled wait below: 1 second of game time is 4
 		// real seconds.
 		Time.timeScale = 0.25F;
-		timeScale = false;
+		roundRunning = false;
 		StartCoroutine("LevelCompleteCanvas");
 	}
 	
@@ -645,7 +645,7 @@ public class PoliceCar_2 : MonoBehaviour {
 		yield return new WaitForSeconds(2.0F);
 		GameObject.Find("ADs").GetComponent<GoogleMobileAdsDemoScript>().Show_I ();
 		
-		timeScale = false;
+		roundRunning = false;
 	}
 	
 	//Complete Canvas
@@ -671,7 +671,7 @@ public class PoliceCar_2 : MonoBehaviour {
 	public void InCharAnim() {
 		CharAnim = true;
 		Bk.enabled = true;
-		timeScale = false;
+		roundRunning = false;
 		StartCoroutine("CharAnimStop");
 	}
 	
@@ -687,7 +687,7 @@ public class PoliceCar_2 : MonoBehaviour {
 		yield return new WaitForSeconds(2.0F);
 		GameObject.Find("ADs").GetComponent<GoogleMobileAdsDemoScript>().Show_I ();
 		
-		timeScale = false;
+		roundRunning = false;
 	}
 	
 	public void FailTryagain() {
@@ -706,8 +706,8 @@ public class PoliceCar_2 : MonoBehaviour {
 		gameOver.enabled = false;
 		mainCanvas.enabled = true;
 		levelComplete.enabled = false;
-		// Clearing the constraints undoes the X/Z freeze from a pedestrian hit or crash. timeScale
-		// stays false, so the timer and checks do not resume.
+		// Clearing the constraints undoes the X/Z freeze from a pedestrian hit or crash.
+		// roundRunning stays false, so the timer and checks do not resume.
 		rb.constraints = RigidbodyConstraints.None;
 		
 	}
