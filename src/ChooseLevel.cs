@@ -14,7 +14,7 @@ public class ChooseLevel : MonoBehaviour
 	public Texture[] StarSetTexture;
 	public GameObject panel1;
 	public RawImage[] AllLevel;
-	private int crtLevel = 1;
+	private int crtPage = 1;
 
 	public ChooseLevel()
 	{
@@ -25,9 +25,9 @@ public class ChooseLevel : MonoBehaviour
 		// Defaults the saved choice to index 0 (level 1) each time the menu opens, so it holds a
 		// valid level until a button is pressed.
 		PlayerPrefs.SetInt("Choose Level 1", 0);
-		// crtLevel is the page of ten levels on screen, from 1 (levels 1–10) to 5 (levels 41–50).
+		// crtPage is the page of ten levels on screen, from 1 (levels 1–10) to 5 (levels 41–50).
 		// It must start at 1 to match the panel's initial position.
-		this.crtLevel = 1;
+		this.crtPage = 1;
 		this.LockLevel();
 		this.SetStar();
 		// The scene needs a GameObject named "ADs" with GoogleMobileAdsDemoScript. Find returns
@@ -105,25 +105,25 @@ public class ChooseLevel : MonoBehaviour
 	public void Next()
 	{
 		this.buttonmethod();
-		if (this.crtLevel == 1)
+		if (this.crtPage == 1)
 		{
 			this.panel1.GetComponent<Animation>().Play("1_10_Next");
-			this.crtLevel = 2;
+			this.crtPage = 2;
 		}
-		else if (this.crtLevel == 2)
+		else if (this.crtPage == 2)
 		{
 			this.panel1.GetComponent<Animation>().Play("11_20_Next");
-			this.crtLevel = 3;
+			this.crtPage = 3;
 		}
-		else if (this.crtLevel == 3)
+		else if (this.crtPage == 3)
 		{
 			this.panel1.GetComponent<Animation>().Play("21_30_Next");
-			this.crtLevel = 4;
+			this.crtPage = 4;
 		}
-		else if (this.crtLevel == 4)
+		else if (this.crtPage == 4)
 		{
 			this.panel1.GetComponent<Animation>().Play("31_40_Next");
-			this.crtLevel = 5;
+			this.crtPage = 5;
 		}
 	}
 
@@ -133,25 +133,25 @@ public class ChooseLevel : MonoBehaviour
 	public void Previous()
 	{
 		this.buttonmethod();
-		if (this.crtLevel == 2)
+		if (this.crtPage == 2)
 		{
 			this.panel1.GetComponent<Animation>().Play("11_20_Prev");
-			this.crtLevel = 1;
+			this.crtPage = 1;
 		}
-		else if (this.crtLevel == 3)
+		else if (this.crtPage == 3)
 		{
 			this.panel1.GetComponent<Animation>().Play("21_30_Prev");
-			this.crtLevel = 2;
+			this.crtPage = 2;
 		}
-		else if (this.crtLevel == 4)
+		else if (this.crtPage == 4)
 		{
 			this.panel1.GetComponent<Animation>().Play("31_40_Prev");
-			this.crtLevel = 3;
+			this.crtPage = 3;
 		}
-		else if (this.crtLevel == 5)
+		else if (this.crtPage == 5)
 		{
 			this.panel1.GetComponent<Animation>().Play("41_50_Prev");
-			this.crtLevel = 4;
+			this.crtPage = 4;
 		}
 	}
 
