@@ -180,10 +180,10 @@ public class CamHandle : MonoBehaviour
             rotationVector.y = car.eulerAngles.y;
         }
         //------------------
-        float acc = car.GetComponent<Rigidbody>().velocity.magnitude;
+        float speed = car.GetComponent<Rigidbody>().velocity.magnitude;
         // Field of view widens with speed: 60 plus half the speed, so 20 units per second gives
         // 70.
-        GetComponent<Camera>().fieldOfView = DefaultFOV + (acc * zoomRacio);
+        GetComponent<Camera>().fieldOfView = DefaultFOV + (speed * zoomRacio);
     }
 
     /// <summary>
