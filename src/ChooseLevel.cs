@@ -16,10 +16,6 @@ public class ChooseLevel : MonoBehaviour
 	public RawImage[] AllLevel;
 	private int crtPage = 1;
 
-	public ChooseLevel()
-	{
-	}
-
 	private void Start()
 	{
 		// Defaults the saved choice to index 0 (level 1) each time the menu opens, so it holds a

@@ -3,10 +3,6 @@ using UnityEngine;
 
 public class DD : MonoBehaviour
 {
-	public DD()
-	{
-	}
-
 	private void Start()
 	{
 		// Destroys its own GameObject 10 seconds after Start, with no outside cleanup needed.

@@ -8,10 +8,6 @@ public class FFF : MonoBehaviour
 	/// </summary>
 	private int fountainSpawned;
 
-	public FFF()
-	{
-	}
-
 	private void Start()
 	{
 	}

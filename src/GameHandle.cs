@@ -9,10 +9,6 @@ public class GameHandle : MonoBehaviour
 	public GameObject[] CARS;
 	public GameObject[] TheftCar;
 
-	public GameHandle()
-	{
-	}
-
 	private void Start()
 	{
 		this.CarManage();
